@@ -9,7 +9,7 @@ using torneTec.EIF.Datahandler.Definitions;
 
 namespace torneTec.EIF.Importer.Base
 {
-  public partial class Importer: Object
+  public partial class Importer: Object, IFImporter
   {
     public class ImporterException: ExceptionBase
     {
@@ -74,7 +74,7 @@ namespace torneTec.EIF.Importer.Base
           _children = new List<Location>();
           _inuse = _interface;
         }
-        if( _interface == null) ImportLocation( handle, _children, flags);
+        if( _interface == null) ImportLocation( handle, _location, flags);
         else _children.Add( _location);
       }
       // The last run is never closed inside the loop, so it is flushed here, and only if it holds
@@ -99,6 +99,8 @@ namespace torneTec.EIF.Importer.Base
     }
  
     //------------------------------------------------------------------------
+
+    public Dictionary<string, Dictionary<string, List<string>>> LocationToObjType;
 
     protected Importer( string type): base( type)
     {
@@ -127,6 +129,8 @@ namespace torneTec.EIF.Importer.Base
 
     //------------------------------------------------------------------------
 
+    Object DatahandlerObj_;
+
     protected Object  DatahandlerObj  
     { 
       get 
@@ -137,6 +141,8 @@ namespace torneTec.EIF.Importer.Base
       } 
     }
     //------------------------------------------------------------------------
+
+    IDatahandler iDatahandler_;
 
     protected IDatahandler  iDatahandler  
     { 
@@ -179,6 +185,9 @@ namespace torneTec.EIF.Importer.Base
     } // ImportConfigXNode()
 
     //------------------------------------------------------------------------
+
+    static string typeDefault;
+    static XMLImporter.XMLImportSchema[] torneTec_EIF_ImporterConfigurationType;
 
     static Importer()
     {

@@ -1,0 +1,6 @@
+namespace torneTec.EIF.Datahandler.Definitions
+{
+  public interface IDatahandler
+  {
+  }
+}
