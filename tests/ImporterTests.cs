@@ -22,15 +22,15 @@ public class ImporterTests
     public IDatahandler Datahandler { get { return iDatahandler; } }
   }
 
-  List<string> seen = new List<string>();
+  List<string> seen_ = new List<string>();
 
   //------------------------------------------------------------------------
 
   RecordingImporter Root()
   {
-    new RecordingImporter( "A", seen);
-    new RecordingImporter( "B", seen);
-    RecordingImporter _root = new RecordingImporter( "Root", seen);
+    new RecordingImporter( "A", seen_);
+    new RecordingImporter( "B", seen_);
+    RecordingImporter _root = new RecordingImporter( "Root", seen_);
     _root.LocationToObjType[".csv"] = new Dictionary<string, List<string>> { { "0", new List<string> { "A" } } };
     _root.LocationToObjType[".txt"] = new Dictionary<string, List<string>> { { "0", new List<string> { "B" } } };
     return _root;
@@ -48,7 +48,7 @@ public class ImporterTests
       + "<Relations><Type>A</Type><LocationTypes>.csv</LocationTypes></Relations></torneTec.EIF.Importer.Base>"
       + "<Other><Relations><Type>D</Type><LocationTypes>.dat</LocationTypes></Relations></Other>"
       + "</Module></EIF></torneTec>");
-    RecordingImporter _importer = new RecordingImporter( "Root", seen);
+    RecordingImporter _importer = new RecordingImporter( "Root", seen_);
     _importer.ImportConfig( new List<Location> { new Location( _path) });
     File.Delete( _path);
 
@@ -69,7 +69,7 @@ public class ImporterTests
     _root.Import( new Container(), _locations, new Container());
 
     Assert.Equal( new[] { "Root:a.csv", "Root:b.csv", "A:a.csv", "A:b.csv", "Root:c.txt", "B:c.txt",
-      "Root:d.dat", "Root:e.csv", "A:e.csv" }, seen);
+      "Root:d.dat", "Root:e.csv", "A:e.csv" }, seen_);
   }
 
   //------------------------------------------------------------------------
@@ -80,7 +80,7 @@ public class ImporterTests
     RecordingImporter _root = Root();
     _root.Import( new Container(), new Location( "c.txt", _root.LocationToObjType), new Container());
 
-    Assert.Equal( new[] { "Root:c.txt", "B:c.txt" }, seen);
+    Assert.Equal( new[] { "Root:c.txt", "B:c.txt" }, seen_);
   }
 
   //------------------------------------------------------------------------
@@ -88,7 +88,7 @@ public class ImporterTests
   [Fact]
   public void DatahandlerIsCreatedOnFirstUseAndKept()
   {
-    RecordingImporter _importer = new RecordingImporter( "Root", seen);
+    RecordingImporter _importer = new RecordingImporter( "Root", seen_);
 
     Assert.IsType<torneTec.EIF.Datahandler.Datahandler>( _importer.Datahandler);
     Assert.Same( _importer.Datahandler, _importer.Datahandler);
