@@ -50,7 +50,7 @@ namespace torneTec.EIF.Importer.Base
       foreach( Location _location in locations)
       {
         _objType = _location.GetObjType();
-        _interface = GetInterface<IFImporter>( (object) baseObject, _objType);
+        _interface = GetInterface<IFImporter>( baseObject, _objType);
         // The first location's importer opens the first run.
         if( _inuse == null) _inuse = _interface;
         // A change of importer closes the current run, so each importer receives only an unbroken
@@ -66,7 +66,7 @@ namespace torneTec.EIF.Importer.Base
             if( _interface == null)
             {
               _objType = _location.GetObjType();
-              _interface = GetInterface<IFImporter>( (object) baseObject, _objType);
+              _interface = GetInterface<IFImporter>( baseObject, _objType);
             }
           }
           // A fresh list is needed because the closed list has already been passed to the
